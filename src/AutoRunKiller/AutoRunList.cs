@@ -108,13 +108,14 @@ namespace AutoRunKill
 
             // カレントユーザの自動起動フォルダ
             string startDir = Environment.GetFolderPath(Environment.SpecialFolder.Startup);
-            string[] fileList = Directory.GetFiles(startDir);
+            string[] fileList = Directory.Exists(startDir) ? Directory.GetFiles(startDir) : new string[0];
             foreach (string path in fileList)
             {
                 ProgramProperty p = new ProgramProperty();
                 p.Name = new FileInfo(path).Name;
                 p.RunType = AutoRunType.StartupCU;
                 p.Path = path;
+                p.RegistryKey = "";
                 if (new FileInfo(path).Extension == ".lnk")
                 {
                     IWshShortcut ws = (IWshShortcut)WshShell.CreateShortcut(path);
@@ -125,13 +126,14 @@ namespace AutoRunKill
 
             // LocalMachine上の自動起動フォルダ
             startDir = ConfigurationManager.AppSettings["AllUserMenu"];
-            fileList = Directory.GetFiles(startDir);
+            fileList = Directory.Exists(startDir) ? Directory.GetFiles(startDir) : new string[0];
             foreach (string path in fileList)
             {
                 ProgramProperty p = new ProgramProperty();
                 p.Name = new FileInfo(path).Name;
                 p.RunType = AutoRunType.StartupLM;
                 p.Path = path;
+                p.RegistryKey = "";
                 if (new FileInfo(path).Extension == ".lnk")
                 {
                     IWshShortcut ws = (IWshShortcut)WshShell.CreateShortcut(path);
@@ -190,7 +192,7 @@ namespace AutoRunKill
                     break;
                 case AutoRunType.StartupLM:
                     file = ConfigurationManager.AppSettings["AllUserMenu"];
-                    file += "\\" + p.Name; 
+                    file = Path.Combine(file, p.Name);
                     if (File.Exists(file))
                     {
                         FileInfo fileInfo = new FileInfo(file);
@@ -200,7 +202,7 @@ namespace AutoRunKill
                     break;
                 case AutoRunType.StartupCU:
                     file = Environment.GetFolderPath(Environment.SpecialFolder.Startup);
-                    file += "\\" + p.Name; 
+                    file = Path.Combine(file, p.Name);
                     if (File.Exists(file))
                     {
                         FileInfo fileInfo = new FileInfo(file);
@@ -244,7 +246,7 @@ namespace AutoRunKill
                     rk.Close();
                     break;
                 case AutoRunType.StartupLM:
-                    string file = ConfigurationManager.AppSettings["AllUserMenu"] + "\\" + p.Name;
+                    string file = Path.Combine(ConfigurationManager.AppSettings["AllUserMenu"], p.Name);
                     if (!File.Exists(file))
                     {
                         File.Move(Application.StartupPath + "\\" + p.Name, file);
@@ -252,7 +254,7 @@ namespace AutoRunKill
                     break;
                 case AutoRunType.StartupCU:
                     file = Environment.GetFolderPath(Environment.SpecialFolder.Startup);
-                    file += "\\" + p.Name;
+                    file = Path.Combine(file, p.Name);
                     if (!File.Exists(file))
                     {
                         File.Move(Application.StartupPath + "\\" + p.Name, file);
