@@ -8,12 +8,12 @@ using Xunit;
 
 namespace AutoRunKill.Tests
 {
-    /// <summary>一覧・停止・復活・バックアップ・プロパティ表示の試験 (キーとフォルダはこの試験の App.config のもの)</summary>
-    public class AutoRunListTests : IDisposable
+    /// <summary>一覧・停止・復活・バックアップ・プロパティ表示・メインウィンドウの試験 (キーとフォルダはこの試験の App.config のもの)</summary>
+    public class AutoRunKillerTests : IDisposable
     {
         private const string AllUserMenu = "/tmp/AutoRunKillerTest/StartUp";
 
-        public AutoRunListTests()
+        public AutoRunKillerTests()
         {
             Dispose();
             Directory.CreateDirectory(AllUserMenu);
@@ -148,6 +148,42 @@ namespace AutoRunKill.Tests
             Assert.Equal(AllUserMenu + "/tool.lnk", view.Items[2].SubItems[1].Text);
             Assert.Equal("リンク先", view.Items[3].Text);
             Assert.Equal("C:\\Tools\\tool.exe", view.Items[3].SubItems[1].Text);
+        }
+
+        /// <summary>メインウィンドウのボタンを押す</summary>
+        private static void Click(Form form, string button)
+        {
+            ((Button)form.Controls[button]).PerformClick();
+        }
+
+        [Fact]
+        public void MainFormStopsAndBringsBackTheSelectedItem()
+        {
+            Registry.LocalMachine.CreateSubKey(@"SOFTWARE\AutoRunKillerTest\Run").SetValue("A", "/bin/a");
+            MainForm form = new MainForm();
+            form.Show();
+            ListView view = (ListView)form.Controls["listView1"];
+
+            Click(form, "button1");
+            Assert.Equal("有効", view.Items[0].SubItems[3].Text);
+
+            view.Items[0].Selected = true;
+            Click(form, "button1");
+            Assert.Null(Registry.LocalMachine.OpenSubKey(@"SOFTWARE\AutoRunKillerTest\Run").GetValue("A"));
+            Assert.Equal("停止中", view.Items[0].SubItems[3].Text);
+            form.Close();
+
+            // 起動し直しても backup.txt から停止中と分かる
+            form = new MainForm();
+            form.Show();
+            view = (ListView)form.Controls["listView1"];
+            Assert.Equal("停止中", view.Items[0].SubItems[3].Text);
+            view.Items[0].Selected = true;
+            Click(form, "button2");
+            Assert.Equal("/bin/a", Registry.LocalMachine.OpenSubKey(@"SOFTWARE\AutoRunKillerTest\Run").GetValue("A"));
+            Assert.Equal("有効", view.Items[0].SubItems[3].Text);
+            Assert.Empty(AutoRunList.LoadBackups());
+            form.Close();
         }
     }
 }
