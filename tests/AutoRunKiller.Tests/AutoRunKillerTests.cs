@@ -120,7 +120,7 @@ namespace AutoRunKill.Tests
         public void SavesAndLoadsBackupsInShiftJis()
         {
             List<ProgramProperty> list = new List<ProgramProperty>();
-            list.Add(Item("メモ帳", AutoRunType.CU_Run, "/bin/memo", @"HKCU\Software\AutoRunKillerTest\Run"));
+            list.Add(Item("メモ帳", AutoRunType.CU_Run, "/bin/memo -geometry +0,0", @"HKCU\Software\AutoRunKillerTest\Run"));
             list.Add(Item("memo.txt", AutoRunType.StartupLM, AllUserMenu + "/memo.txt", ""));
 
             AutoRunList.SaveBackups(list);
