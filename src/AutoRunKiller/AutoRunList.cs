@@ -160,10 +160,8 @@ namespace AutoRunKill
         /// <summary>自動起動を喪失させる</summary>
         public void Delete(ProgramProperty p)
         {
-            string regKey = p.RegistryKey;
-            string[] regKeyName;
             char[] del = { '\\' };
-            regKeyName = regKey.Split(del, 2);
+            string[] regKeyName = p.RegistryKey.Split(del, 2);
 
             string file;
             RegistryKey rk;
@@ -216,10 +214,8 @@ namespace AutoRunKill
         /// <summary>自動起動を復活させる</summary>
         public void Recover(ProgramProperty p)
         {
-            string regKey = p.RegistryKey;
-            string[] regKeyName;
             char[] del = { '\\' };
-            regKeyName = regKey.Split(del, 2);
+            string[] regKeyName = p.RegistryKey.Split(del, 2);
 
             RegistryKey rk;
 
