@@ -301,10 +301,11 @@ namespace AutoRunKill
                             p.RunType = AutoRunType.AutoExecBat;
                             break;
                     }
-                    // パスはカンマを含み得るので、最後の項目をレジストリキーとし、その前までをパスとする
-                    p.Path = items.Length > 3 ? string.Join(",", items, 2, items.Length - 3) : items[2];
+                    p.Path = items[2];
                     if (items.Length > 3)
                     {
+                        // パスはカンマを含み得るので、最後の項目をレジストリキーとし、その前までをパスとする
+                        p.Path = string.Join(",", items, 2, items.Length - 3);
                         p.RegistryKey = items[items.Length - 1];
                     }
                     else
